@@ -12,7 +12,7 @@ public class EnemyAgent : MonoBehaviour
 
     public enum State
     {
-        patrol,chase,attack,dead,stun
+        patrol,chase,attack,dead,stun,idle
     }
 
     [SerializeField] private Transform target;

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Boss : MonoBehaviour
+{
+    public bool dead;
+}
