@@ -134,7 +134,7 @@ public class Shooting : MonoBehaviour
         // Needs the cooldown expired and at least one shot's worth of charge.
         if (delay <= 0 && chargeFill >= 1f/15f)
         {
-            am.Play("PistolShot");
+            am.Play(soundEffect);
             anim.SetTrigger("fire");
             Instantiate(muzzleFlash, origin.transform);
             CinemachineShake.Instance.ShakeCamera(.6f, .175f);
@@ -159,7 +159,7 @@ public class Shooting : MonoBehaviour
     {
         if (delay <= 0 && chargeFill >= 1f/15f)
         {
-            am.Play("PistolShot");
+            am.Play(soundEffect);
             anim.SetTrigger("fire");
             Instantiate(muzzleFlash, origin.transform);
             CinemachineShake.Instance.ShakeCamera(.5f, .15f);

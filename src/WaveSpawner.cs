@@ -185,14 +185,14 @@ public class WaveSpawner : MonoBehaviour {
                     newEnemy.SetActive (true);
                     newEnemy.GetComponent<SwarmRoid> ().state = SwarmRoid.State.chase;
                 }
-                if (!canSpawn1 && !canSpawn2 && !canSpawn3)
-                    canAnimate = true;
             }
 
             nextSpawnTime = Time.time + currentWave.spawnInterval;
             currentWave.enemies3--;
             if (currentWave.enemies3 == 0)
                 canSpawn3 = false;
+            if (!canSpawn1 && !canSpawn2 && !canSpawn3)
+                canAnimate = true;
         }
 
         if (currentWave.enemies3 == 0) {

@@ -27,4 +27,9 @@ public static class Play
     {
         return GameObject.Find(name).GetComponent<T>();
     }
+
+    public static bool Sounding(string name)
+    {
+        return System.Array.Find(Get<AudioManager>("AudioManager").sounds, s => s.name == name).source.isPlaying;
+    }
 }
