@@ -20,7 +20,7 @@ public static class Level
     };
 
     public static AudioMixer Mixer = new AudioMixer();
-    public static GameObject Player, Enemy, KeypadNote, NotePopup;
+    public static GameObject Player, Enemy, SwarmRoid, KeypadNote, NotePopup;
 
     public static void Register()
     {
@@ -189,10 +189,10 @@ public static class Level
         Enemy.AddComponent<NavMeshInstantiator>().agent = Enemy.GetComponent<NavMeshAgent>();
 
         GameObject basicRoid = Roid(Prefab("BasicRoid", "Enemy"), spots, bullet, blood, heal);
-        GameObject swarmRoid = Prefab("SwarmRoid", "Enemy");
-        swarmRoid.AddComponent<Animator>();
-        swarmRoid.AddComponent<SwarmRoid>();
-        Health swarmHealth = Circle<Health>(swarmRoid, 0.3f, false);
+        SwarmRoid = Prefab("SwarmRoid", "Enemy");
+        SwarmRoid.AddComponent<Animator>();
+        SwarmRoid.AddComponent<SwarmRoid>();
+        Health swarmHealth = Circle<Health>(SwarmRoid, 0.3f, false);
         swarmHealth.swarmRoid = true;
         swarmHealth.maxHealth = 5;
 
@@ -230,7 +230,7 @@ public static class Level
         bossHealth.bossBar = Make("BossBar");
         Make("BulletPool");
 
-        BuildWaves(basicRoid, swarmRoid);
+        BuildWaves(basicRoid, SwarmRoid);
     }
 
     /// <summary>

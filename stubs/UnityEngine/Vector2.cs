@@ -57,6 +57,10 @@ namespace UnityEngine
 
         public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
 
+        public override bool Equals(object other) => other is Vector2 v && x.Equals(v.x) && y.Equals(v.y);
+
+        public override int GetHashCode() => System.HashCode.Combine(x, y);
+
         public override string ToString() => $"({x:0.00}, {y:0.00})";
     }
 }

@@ -49,6 +49,10 @@ namespace UnityEngine
 
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 
+        public override bool Equals(object other) => other is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
+
+        public override int GetHashCode() => System.HashCode.Combine(x, y, z);
+
         public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 }
