@@ -324,6 +324,7 @@ public static class Level
         Keypad keypad = KeypadNote.AddComponent<Keypad>();
         Make("Keypad", parent: KeypadNote);
         keypad.numText = Make("NumText", parent: KeypadNote).AddComponent<Text>();
+        keypad.input = "";
 
         GameObject icon = Prefab("InteractIcon");
         icon.AddComponent<SpriteRenderer>();

@@ -73,39 +73,50 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++)
             {
                 inFrame = true;
-                Time.unscaledTime += Time.fixedDeltaTime;
-                Time.time += Time.fixedDeltaTime * Time.timeScale;
-                Each("Start", b => !b.started, b => b.started = true);
-                if (Time.timeScale > 0)
+                try
                 {
-                    Time.deltaTime = Time.fixedDeltaTime;
-                    Each("FixedUpdate");
-                    Physics2D.Step(Time.fixedDeltaTime);
+                    Frame();
                 }
-                Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
-                Each("Update");
-                foreach (NavMeshAgent agent in SceneComponents().OfType<NavMeshAgent>().ToList())
+                finally
                 {
-                    if (agent.enabled && agent.gameObject.activeInHierarchy)
-                    {
-                        agent.Step(Time.deltaTime);
-                    }
+                    inFrame = false;
                 }
-                Each("LateUpdate");
-                foreach (Object obj in doomed.ToList())
-                {
-                    Remove(obj);
-                }
-                doomed.Clear();
-                Input.buttonsDown.Clear();
-                Input.keysDown.Clear();
-                inFrame = false;
                 if (nextScene is int index)
                 {
                     nextScene = null;
                     LoadScene(index);
                 }
             }
+        }
+
+        static void Frame()
+        {
+            Time.unscaledTime += Time.fixedDeltaTime;
+            Time.time += Time.fixedDeltaTime * Time.timeScale;
+            Each("Start", b => !b.started, b => b.started = true);
+            if (Time.timeScale > 0)
+            {
+                Time.deltaTime = Time.fixedDeltaTime;
+                Each("FixedUpdate");
+                Physics2D.Step(Time.fixedDeltaTime);
+            }
+            Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
+            Each("Update");
+            foreach (NavMeshAgent agent in SceneComponents().OfType<NavMeshAgent>().ToList())
+            {
+                if (agent.enabled && agent.gameObject.activeInHierarchy)
+                {
+                    agent.Step(Time.deltaTime);
+                }
+            }
+            Each("LateUpdate");
+            foreach (Object obj in doomed.ToList())
+            {
+                Remove(obj);
+            }
+            doomed.Clear();
+            Input.buttonsDown.Clear();
+            Input.keysDown.Clear();
         }
 
         /// <summary>

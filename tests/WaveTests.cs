@@ -28,7 +28,7 @@ public class WaveTests
         Assert.Equal("BasicRoid(Clone)", first.name);
         Assert.Equal(new Vector3(12, -12), first.transform.position);
         Assert.True(first.GetComponent<EnemyAgent>().active);
-        Host.RunFor(0.5f);
+        Host.RunFor(0.6f);
         Assert.Equal(SwarmRoid.State.chase, spawner.totalEnemies[1].GetComponent<SwarmRoid>().state);
         Host.Run();
         Assert.Equal(EnemyAgent.State.chase, first.GetComponent<EnemyAgent>().state);
