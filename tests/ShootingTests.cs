@@ -13,6 +13,13 @@ public class ShootingTests
         Host.SetAxis("LeftClick", 0);
     }
 
+    static void ScrollUp()
+    {
+        Host.SetAxis("Mouse ScrollWheel", 1);
+        Host.Run();
+        Host.SetAxis("Mouse ScrollWheel", 0);
+    }
+
     [Fact]
     public void ThePistolFiresABulletFromOriginAtItsDelayAndCost()
     {
@@ -43,9 +50,7 @@ public class ShootingTests
     {
         Play.Level();
         Play.Get<WeaponSwitching>("Weapons").PickupRifle();
-        Host.SetAxis("Mouse ScrollWheel", 1);
-        Host.Run();
-        Host.SetAxis("Mouse ScrollWheel", 0);
+        ScrollUp();
         Fire(new Vector3(0, 5), 0.06f);
         Assert.True(Play.Sounding("RifleShot"));
         Assert.False(Play.Sounding("PistolShot"));
@@ -64,9 +69,7 @@ public class ShootingTests
     {
         Play.Level();
         Play.Get<WeaponSwitching>("Weapons").PickupLaser();
-        Host.SetAxis("Mouse ScrollWheel", 1);
-        Host.Run();
-        Host.SetAxis("Mouse ScrollWheel", 0);
+        ScrollUp();
         Health enemy = Play.Get<Health>("Enemy");
         Host.SetAxis("LeftClick", 1);
         for (int frame = 0; frame < 50; frame++)
@@ -85,6 +88,9 @@ public class ShootingTests
         Assert.False(beam.enabled);
         Assert.True(Play.Sounding("LaserPowerDownWeak"));
         Assert.False(Play.Sounding("LaserFire"));
+        Fire(new Vector3(-8, 0), 2.1f);
+        Host.Run();
+        Assert.True(Play.Sounding("LaserPowerDown"));
     }
 
     [Fact]

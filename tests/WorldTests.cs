@@ -166,6 +166,10 @@ public class WorldTests
         Assert.Equal(0.5f, Play.Get<SettingsMenu>("PauseMenu").musicSlider.value);
         Play.Get<SettingsMenu>("PauseMenu").SetMusicVolume(1);
         Time.timeScale = 0;
+        bool quit = false;
+        Application.quitting += () => quit = true;
+        Play.Get<PauseMenu>("PauseMenu").QuitGame();
+        Assert.True(quit);
         Play.Get<PauseMenu>("PauseMenu").GoToMainMenu();
         Assert.Equal(1, Time.timeScale);
         Play.Get<SceneHandler>("SceneHandler").changeScene();
@@ -198,6 +202,9 @@ public class WorldTests
         Play.Get<LevelLoader>("LevelExit").OpenScene();
         Assert.True(Play.Get<Animator>("WhiteTransition").GetBool("Start"));
         new GameObject().AddComponent<WhiteOff>().AWWOOOOOFEEFAAAAAA();
+        Assert.False(SceneHandler.white);
+        SceneHandler.white = true;
+        Play.Get<SceneHandler>("SceneHandler").ResetWhite();
         Assert.False(SceneHandler.white);
         WhiteOn on = new GameObject().AddComponent<WhiteOn>();
         on.sh = Play.Get<SceneHandler>("SceneHandler");

@@ -8,8 +8,7 @@ namespace UnityEngine.AI
         public bool updateRotation = true;
         public bool updateUpAxis = true;
         bool hasPath;
-
-        public Vector3 destination { get; private set; }
+        Vector3 destination;
 
         public Vector3 velocity { get; private set; }
 

@@ -20,10 +20,5 @@ namespace UnityEngine
         {
             return gameObject.GetComponentInChildren<T>();
         }
-
-        public bool CompareTag(string tag)
-        {
-            return gameObject.CompareTag(tag);
-        }
     }
 }

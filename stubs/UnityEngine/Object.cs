@@ -56,10 +56,5 @@ namespace UnityEngine
         {
             return !(a == b);
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 }

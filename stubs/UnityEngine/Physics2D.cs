@@ -41,14 +41,14 @@ namespace UnityEngine
                 }
             }
             List<Collider2D> colliders = Colliders();
+            List<Rigidbody2D> bodies = colliders.Select(c => c.gameObject.GetComponentInParent<Rigidbody2D>()).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider2D a = colliders[i], b = colliders[j];
-                    Rigidbody2D body = a.gameObject.GetComponentInParent<Rigidbody2D>();
-                    if ((a.isTrigger || b.isTrigger) && (body == null || body != b.gameObject.GetComponentInParent<Rigidbody2D>()) && a.Overlaps(b))
+                    if ((a.isTrigger || b.isTrigger) && (bodies[i] == null || bodies[i] != bodies[j]) && a.Overlaps(b))
                     {
                         now.Add((a, b));
                     }
