@@ -346,9 +346,7 @@ namespace UnityEngine
             }
             if (parent != null)
             {
-                copy.transform.parent = parent;
-                copy.transform.localPosition = source.transform.localPosition;
-                copy.transform.localAngle = source.transform.localAngle;
+                Reparent(copy.transform, parent);
             }
             if (position is Vector3 at)
             {
@@ -379,12 +377,21 @@ namespace UnityEngine
             }
             foreach (Transform child in source.transform)
             {
-                GameObject childCopy = CopyObject(child.gameObject, map);
-                childCopy.transform.parent = copy.transform;
-                childCopy.transform.localPosition = child.localPosition;
-                childCopy.transform.localAngle = child.localAngle;
+                Reparent(CopyObject(child.gameObject, map).transform, copy.transform);
             }
             return copy;
+        }
+
+        /// <summary>
+        /// Sets the parent keeping the local position and angle, as a copy keeps its original's.
+        /// </summary>
+        static void Reparent(Transform transform, Transform parent)
+        {
+            Vector3 localPosition = transform.localPosition;
+            float localAngle = transform.localAngle;
+            transform.parent = parent;
+            transform.localPosition = localPosition;
+            transform.localAngle = localAngle;
         }
 
         /// <summary>

@@ -6,11 +6,9 @@ using Xunit;
 
 public class WorldTests
 {
-    static Health player;
-
     static void MoveTo(float x, float y, int frames = 2)
     {
-        player.transform.position = new Vector3(x, y);
+        Level.Player.transform.position = new Vector3(x, y);
         Host.Run(frames);
     }
 
@@ -24,7 +22,7 @@ public class WorldTests
     public void TheHealingItemHealsAHurtPlayerOnceAndWaitsAtFullHealth()
     {
         Play.Level();
-        player = Level.Player.GetComponent<Health>();
+        Health player = Level.Player.GetComponent<Health>();
         MoveTo(3, 6);
         Assert.NotNull(GameObject.Find("HealingItem"));
         MoveTo(0, 0);
@@ -39,7 +37,7 @@ public class WorldTests
     public void LavaBurnsThePlayerWhileInsideButNotThroughADash()
     {
         Play.Level();
-        player = Level.Player.GetComponent<Health>();
+        Health player = Level.Player.GetComponent<Health>();
         MoveTo(0, 6, 50);
         Assert.Equal(95, player.currentHealth, 1);
         MoveTo(0, 0, 50);
@@ -57,7 +55,6 @@ public class WorldTests
     public void AnInteractibleInRangeActsOnItsKeyAndShowsItsIcon()
     {
         Play.Level();
-        player = Level.Player.GetComponent<Health>();
         Interactible terminal = Play.Get<Interactible>("KeypadTerminal");
         Host.PressKey(KeyCode.E);
         Host.Run();
@@ -180,7 +177,6 @@ public class WorldTests
     public void ScenesOpenSaveReturnAndRespawnAtTheCheckpoint()
     {
         Play.Level();
-        player = Level.Player.GetComponent<Health>();
         MoveTo(0, -9);
         Assert.Equal(0, SceneHandler.savedscene);
         Assert.True(Play.Get<Animator>("SceneHandler").GetBool("Start"));
