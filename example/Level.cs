@@ -106,8 +106,7 @@ public static class Level
 
         GameObject wall = Make("Wall", -4, 0, tag: "Walls");
         Box(wall, 1, 8, false);
-        BuildEnemies();
-        BuildWorld(audioManager);
+        BuildWaves(BuildEnemies(), BuildWorld(audioManager));
     }
 
     static void BuildPlayer(GameObject playerUI, AudioManager audioManager)
@@ -129,6 +128,7 @@ public static class Level
         movement.playerUI = playerUI;
         movement.stunSprite = Make("StunSprite", parent: Player).AddComponent<SpriteRenderer>();
         movement.stunBomb = Prefab("StunBomb");
+        Circle<StunBomb>(movement.stunBomb, 3, true);
         GameObject playerLava = Make("PlayerLava", parent: Player, tag: "PlayerLava");
         movement.lava = playerLava.AddComponent<CircleCollider2D>();
 
@@ -174,7 +174,10 @@ public static class Level
         return gun;
     }
 
-    static void BuildEnemies()
+    /// <summary>
+    /// The enemies; returns the basic enemy prefab that the waves spawn.
+    /// </summary>
+    static GameObject BuildEnemies()
     {
         GameObject bullet = Prefab("EnemyBullet");
         Circle<EnemyBullet>(bullet, 0.1f, true).particleEffect = Prefab("BulletBreak");
@@ -191,6 +194,7 @@ public static class Level
         GameObject basicRoid = Roid(Prefab("BasicRoid", "Enemy"), spots, bullet, blood, heal);
         SwarmRoid = Prefab("SwarmRoid", "Enemy");
         SwarmRoid.AddComponent<Animator>();
+        SwarmRoid.AddComponent<NavMeshAgent>();
         SwarmRoid.AddComponent<SwarmRoid>();
         Health swarmHealth = Circle<Health>(SwarmRoid, 0.3f, false);
         swarmHealth.swarmRoid = true;
@@ -198,6 +202,7 @@ public static class Level
 
         GameObject thick = Make("ThickRoid", 10, 6, tag: "Enemy");
         thick.AddComponent<Animator>();
+        thick.AddComponent<NavMeshAgent>();
         ThickRoid thickRoid = thick.AddComponent<ThickRoid>();
         Health thickHealth = Circle<Health>(thick, 0.8f, false);
         thickHealth.thickEnemy = true;
@@ -229,8 +234,7 @@ public static class Level
         bossHealth.maxHealth = 100;
         bossHealth.bossBar = Make("BossBar");
         Make("BulletPool");
-
-        BuildWaves(basicRoid, SwarmRoid);
+        return basicRoid;
     }
 
     /// <summary>
@@ -260,15 +264,16 @@ public static class Level
         return go;
     }
 
-    static void BuildWaves(GameObject basicRoid, GameObject swarmRoid)
+    /// <summary>
+    /// The wave spawner, with its banner Animator on its own object, where the banner's animation events reach it.
+    /// </summary>
+    static void BuildWaves(GameObject basicRoid, Interactible exit)
     {
         GameObject go = Make("WaveSpawner", 0, -15);
         WaveSpawner spawner = go.AddComponent<WaveSpawner>();
-        spawner.anim = Make("WaveUI").AddComponent<Animator>();
+        spawner.anim = go.AddComponent<Animator>();
         spawner.waveName = Make("WaveName").AddComponent<Text>();
-        spawner.door = Make("WaveExit", 0, -20).AddComponent<Interactible>();
-        spawner.door.interactAction = new UnityEvent();
-        spawner.door.canInteract = false;
+        spawner.door = exit;
         GameObject waveDoor = Make("WaveDoor", 0, -20);
         waveDoor.AddComponent<Animator>();
         spawner.waveDoor = waveDoor.AddComponent<WaveDoor>();
@@ -276,7 +281,7 @@ public static class Level
         Wave[] waves = new[] { "Wave 1", "Wave 2" }.Select(name => new Wave
         {
             waveName = name,
-            typeOfEnemies = new[] { basicRoid, swarmRoid },
+            typeOfEnemies = new[] { basicRoid, SwarmRoid },
             enemies1 = 1,
             enemies2 = 1,
             enemies3 = 1,
@@ -292,12 +297,33 @@ public static class Level
         spawner.waveMusic.clip = new[] { Clip("Intro", 1), Clip("Loop", 2), Clip("Outro", 1.5f) };
     }
 
-    static void BuildWorld(AudioManager audioManager)
+    /// <summary>
+    /// An interactible the player uses with E while in its range, which shows the interact icon.
+    /// </summary>
+    static Interactible Interact(GameObject go, GameObject icon, UnityAction action)
+    {
+        Interactible interactible = Circle<Interactible>(go, 1, true);
+        interactible.interactAction = new UnityEvent();
+        interactible.interactKey = KeyCode.E;
+        interactible.interactIcon = icon;
+        interactible.interactAction.AddListener(action);
+        return interactible;
+    }
+
+    /// <summary>
+    /// The world: scenes, menus, popups, interactibles, doors, lava and healing; returns the wave exit.
+    /// </summary>
+    static Interactible BuildWorld(AudioManager audioManager)
     {
         GameObject handler = Make("SceneHandler");
         handler.AddComponent<Animator>();
         SceneHandler sceneHandler = handler.AddComponent<SceneHandler>();
-        sceneHandler.whiteTransition = Make("WhiteTransition").AddComponent<Animator>();
+        GameObject white = Make("WhiteTransition");
+        sceneHandler.whiteTransition = white.AddComponent<Animator>();
+        WhiteOn whiteOn = white.AddComponent<WhiteOn>();
+        whiteOn.sh = sceneHandler;
+        whiteOn.bossDeath = Source(white, "BossDeath", 2);
+        white.AddComponent<WhiteOff>();
         sceneHandler.checkPointObject = Make("Checkpoint", 5, -2);
 
         GameObject pause = Make("PauseMenu");
@@ -328,11 +354,8 @@ public static class Level
 
         GameObject icon = Prefab("InteractIcon");
         icon.AddComponent<SpriteRenderer>();
-        Interactible terminal = Circle<Interactible>(Make("KeypadTerminal", -2, -4, tag: "Interactible"), 1, true);
-        terminal.interactAction = new UnityEvent();
-        terminal.interactKey = KeyCode.E;
-        terminal.interactIcon = icon;
-        terminal.interactAction.AddListener(() => popup.loadPopup(KeypadNote));
+        Interact(Make("KeypadTerminal", -2, -4, tag: "Interactible"), icon, () => popup.loadPopup(KeypadNote));
+        Interact(Make("Note", -2, 3, tag: "Interactible"), icon, () => popup.loadPopup(NotePopup));
 
         LevelLoader loader = Make("LevelExit", 0, -9).AddComponent<LevelLoader>();
         Box(loader.gameObject, 2, 1, true);
@@ -341,17 +364,17 @@ public static class Level
         GameObject elevator = Make("LockedElevator", 2, -4, tag: "Interactible");
         elevator.AddComponent<Animator>();
         Source(elevator, "ElevatorOpen", 1);
-        Interactible ride = Circle<Interactible>(elevator, 1, true);
-        ride.interactAction = new UnityEvent();
-        ride.interactKey = KeyCode.E;
-        ride.interactIcon = icon;
+        Interactible ride = Interact(elevator, icon, loader.OpenScene);
         ride.canInteract = false;
-        ride.interactAction.AddListener(loader.OpenScene);
         elevator.AddComponent<door>().inter = ride;
 
         GameObject lava = Make("Lava", 0, 6);
         Box(lava, 2, 2, true);
         lava.AddComponent<Lava>();
         Circle<HealingItem>(Make("HealingItem", 3, 6), 0.5f, true).healingValue = 25;
+
+        Interactible exit = Interact(Make("WaveExit", 0, -20, tag: "Interactible"), icon, loader.OpenScene);
+        exit.canInteract = false;
+        return exit;
     }
 }

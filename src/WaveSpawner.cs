@@ -68,7 +68,8 @@ public class WaveSpawner : MonoBehaviour {
 
         if (!demo) {
             // canAnimate only turns true after all three spawn groups are used up, so the
-            // next-wave banner waits for spawning to finish and every enemy to die.
+            // next-wave banner and ChallengeComplete wait for spawning to finish and every enemy
+            // to die.
             if (totalEnemies.Count == 0) {
 
                 // The last wave sets the ChallengeComplete bool instead of announcing another
@@ -81,7 +82,7 @@ public class WaveSpawner : MonoBehaviour {
 
                     }
 
-                } else {
+                } else if (canAnimate) {
                     anim.SetBool ("ChallengeComplete", true);
                 }
 

@@ -11,18 +11,17 @@ public class DetectionTests
         ThickRoid thick = Play.Get<ThickRoid>("ThickRoid");
         TurretRoid turret = Play.Get<TurretRoid>("Turret");
         turret.state = TurretRoid.State.patrol;
-        Level.Player.transform.position = new Vector3(8, 6);
+        Level.Player.transform.position = new Vector3(7.5f, 6);
         Host.Run(2);
         Assert.Equal(ThickRoid.State.chase, thick.state);
+        Host.RunFor(1);
+        Assert.Equal(new Vector3(7.5f, 6), thick.transform.position);
+        thick.GetComponent<Health>().TakeDamage(30);
+        Host.Run();
+        Assert.True(thick == null);
         Level.Player.transform.position = new Vector3(8, -6);
         Host.Run(2);
         Assert.Equal(TurretRoid.State.patrol, turret.state);
-        Level.Player.transform.position = new Vector3(0, 0);
-        turret.state = TurretRoid.State.idle;
-        Host.Run(2);
-        Level.Player.transform.position = new Vector3(8, -6);
-        Host.Run(2);
-        Assert.Equal(TurretRoid.State.chase, turret.state);
         EnemyAgent enemy = Level.Enemy.GetComponent<EnemyAgent>();
         enemy.state = EnemyAgent.State.idle;
         Level.Player.transform.position = enemy.transform.position + new Vector3(1.5f, 0);
@@ -31,15 +30,21 @@ public class DetectionTests
     }
 
     [Fact]
-    public void TheAimSoundPlaysWhileTheLookLaserShows()
+    public void AWokenTurretShowsItsLookLaserWithItsAimSoundUntilItDies()
     {
         Play.Level();
         EnemyAimSound aim = Play.Get<EnemyAimSound>("LookLaser");
-        aim.lookLaser.enabled = true;
         Host.RunFor(1);
+        Assert.False(aim.lookLaser.enabled);
+        Level.Player.transform.position = new Vector3(8, -6);
+        Host.Run(3);
+        Assert.True(aim.lookLaser.enabled);
+        Assert.Equal(new Vector3(10, -6), aim.lookLaser.GetPosition(0));
+        Assert.Equal(new Vector3(8, -6), aim.lookLaser.GetPosition(1));
         Assert.True(aim.laserAggro.isPlaying);
-        aim.lookLaser.enabled = false;
+        Play.Get<Health>("Turret").TakeDamage(10);
         Host.Run();
+        Assert.False(aim.lookLaser.enabled);
         Assert.False(aim.laserAggro.isPlaying);
     }
 

@@ -82,11 +82,18 @@ public class EnemyTests
     }
 
     [Fact]
-    public void AStunnedEnemyStopsThenChases()
+    public void TheStunBombStunsTheEnemyInReachUntilItChasesAgain()
     {
         EnemyAgent enemy = Enemy();
-        enemy.state = EnemyAgent.State.stun;
-        Host.Run(2);
+        EnemyAgent far = Object.Instantiate(enemy, new Vector3(6, 8), Quaternion.identity);
+        enemy.state = far.state = EnemyAgent.State.chase;
+        Host.RunFor(1.2f);
+        Play.Get<PlayerMovement>("Player").SetStun(true);
+        Host.PressKey(KeyCode.Q);
+        Host.Run(3);
+        Assert.Null(GameObject.Find("StunBomb(Clone)"));
+        Assert.Equal(EnemyAgent.State.stun, enemy.state);
+        Assert.Equal(EnemyAgent.State.chase, far.state);
         Vector3 held = enemy.transform.position;
         Assert.True(enemy.stunEffect.activeSelf);
         Host.RunFor(1.5f);

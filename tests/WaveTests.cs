@@ -4,11 +4,24 @@ using Xunit;
 
 public class WaveTests
 {
+    /// <summary>
+    /// Kills what the spawner counts: swarm enemies through their Health, the others as their death events do.
+    /// </summary>
     static void KillAll(WaveSpawner spawner)
     {
-        Assert.Equal(3, spawner.totalEnemies.Count);
-        spawner.totalEnemies.ForEach(Object.Destroy);
-        Host.Run(3);
+        foreach (GameObject enemy in spawner.totalEnemies)
+        {
+            if (enemy.name == "SwarmRoid(Clone)")
+            {
+                enemy.GetComponent<Health>().TakeDamage(5);
+            }
+            else
+            {
+                Object.Destroy(enemy);
+            }
+        }
+        Host.Run(4);
+        Assert.Empty(spawner.totalEnemies);
     }
 
     [Fact]
@@ -16,13 +29,13 @@ public class WaveTests
     {
         Play.Level();
         WaveSpawner spawner = Play.Get<WaveSpawner>("WaveSpawner");
-        Animator banner = Play.Get<Animator>("WaveUI");
+        Animator banner = spawner.anim;
         spawner.Activate();
         Assert.Equal("Wave 1", Play.Get<Text>("WaveName").text);
         Assert.True(banner.GetBool("WaveActive"));
         Host.RunFor(1);
         Assert.Empty(spawner.totalEnemies);
-        spawner.ActivationFinished();
+        banner.gameObject.SendMessage("ActivationFinished");
         Host.Run();
         GameObject first = spawner.totalEnemies[0];
         Assert.Equal("BasicRoid(Clone)", first.name);
@@ -34,10 +47,14 @@ public class WaveTests
         Assert.Equal(EnemyAgent.State.chase, first.GetComponent<EnemyAgent>().state);
         Assert.True(spawner.GetComponent<AudioSource>().isPlaying);
         Host.RunFor(1);
+        Assert.Equal(3, spawner.totalEnemies.Count);
         KillAll(spawner);
         Assert.Equal("Wave 2", Play.Get<Text>("WaveName").text);
         Assert.True(banner.GetBool("WaveComplete"));
-        spawner.gameObject.SendMessage("SpawnNextWave");
+        banner.gameObject.SendMessage("SpawnNextWave");
+        Host.Run();
+        KillAll(spawner);
+        Assert.False(banner.GetBool("ChallengeComplete"));
         Host.RunFor(1.5f);
         KillAll(spawner);
         Assert.True(banner.GetBool("ChallengeComplete"));
@@ -49,24 +66,41 @@ public class WaveTests
         Play.Level();
         WaveSpawner spawner = Play.Get<WaveSpawner>("WaveSpawner");
         spawner.demo = true;
+        spawner.gameObject.SendMessage("Played");
         spawner.Activate();
         Host.RunFor(2);
         Assert.Single(spawner.totalEnemies);
+        Assert.False(spawner.GetComponent<AudioSource>().isPlaying);
         Assert.Equal("", Play.Get<Text>("WaveName").text);
-        Assert.False(Play.Get<Animator>("WaveUI").GetBool("WaveActive"));
+        Assert.False(spawner.anim.GetBool("WaveActive"));
     }
 
     [Fact]
-    public void TheWaveDoorOpensTheMusicEndsAndTheAlarmSounds()
+    public void TheWaveDoorOpensOntoTheExitTheMusicEndsAndTheAlarmSounds()
     {
         Play.Level();
         WaveSpawner spawner = Play.Get<WaveSpawner>("WaveSpawner");
-        spawner.ActivateWaveDoor();
-        Assert.True(spawner.door.canInteract);
+        Level.Player.transform.position = new Vector3(0, -19.5f);
+        Host.Run(2);
+        Assert.Null(spawner.door.transform.Find("InteractIcon(Clone)"));
+        Level.Player.transform.position = Vector3.zero;
+        Host.Run(2);
+        spawner.gameObject.SendMessage("ActivateWaveDoor");
         Assert.True(Play.Get<Animator>("WaveDoor").GetBool("can_open"));
-        spawner.SwarmAlarm();
+        Level.Player.transform.position = new Vector3(0, -19.5f);
+        Host.Run(2);
+        Assert.NotNull(spawner.door.transform.Find("InteractIcon(Clone)"));
+        Host.PressKey(KeyCode.E);
+        Host.Run();
+        Assert.True(Play.Get<Animator>("SceneHandler").GetBool("Start"));
+        GameObject.Find("SceneHandler").SendMessage("changeScene");
+        Host.Run();
+        Assert.NotNull(GameObject.Find("MainMenu"));
+        Play.Level();
+        spawner = Play.Get<WaveSpawner>("WaveSpawner");
+        spawner.gameObject.SendMessage("SwarmAlarm");
         Assert.True(Play.Sounding("SwarmAlarm"));
-        spawner.EndMusic();
+        spawner.gameObject.SendMessage("EndMusic");
         Assert.True(spawner.waveMusic.end);
     }
 }

@@ -119,7 +119,9 @@ public class WorldTests
     {
         Play.Level();
         Popup popup = Play.Get<Popup>("Popup");
-        popup.loadPopup(Level.NotePopup);
+        MoveTo(-2, 2.5f);
+        Host.PressKey(KeyCode.E);
+        Host.Run();
         popup.loadPopup(Level.KeypadNote);
         Assert.Equal(1, popup.transform.childCount);
         Assert.True(Popup.inUI);
@@ -197,14 +199,12 @@ public class WorldTests
         Assert.False(Play.Get<Animator>("SceneHandler").enabled);
         Play.Get<LevelLoader>("LevelExit").OpenScene();
         Assert.True(Play.Get<Animator>("WhiteTransition").GetBool("Start"));
-        new GameObject().AddComponent<WhiteOff>().AWWOOOOOFEEFAAAAAA();
+        GameObject.Find("WhiteTransition").SendMessage("AWWOOOOOFEEFAAAAAA");
         Assert.False(SceneHandler.white);
         SceneHandler.white = true;
         Play.Get<SceneHandler>("SceneHandler").ResetWhite();
         Assert.False(SceneHandler.white);
-        WhiteOn on = new GameObject().AddComponent<WhiteOn>();
-        on.sh = Play.Get<SceneHandler>("SceneHandler");
-        on.On();
+        GameObject.Find("WhiteTransition").SendMessage("On");
         Assert.NotNull(GameObject.Find("MainMenu"));
     }
 
