@@ -11,16 +11,14 @@ public class DetectionTests
         ThickRoid thick = Play.Get<ThickRoid>("ThickRoid");
         TurretRoid turret = Play.Get<TurretRoid>("Turret");
         turret.state = TurretRoid.State.patrol;
-        Level.Player.transform.position = new Vector3(7.5f, 6);
-        Host.Run(2);
+        Play.MoveTo(7.5f, 6);
         Assert.Equal(ThickRoid.State.chase, thick.state);
         Host.RunFor(1);
         Assert.Equal(new Vector3(7.5f, 6), thick.transform.position);
         thick.GetComponent<Health>().TakeDamage(30);
         Host.Run();
         Assert.True(thick == null);
-        Level.Player.transform.position = new Vector3(8, -6);
-        Host.Run(2);
+        Play.MoveTo(8, -6);
         Assert.Equal(TurretRoid.State.patrol, turret.state);
         EnemyAgent enemy = Level.Enemy.GetComponent<EnemyAgent>();
         enemy.state = EnemyAgent.State.idle;
@@ -36,8 +34,7 @@ public class DetectionTests
         EnemyAimSound aim = Play.Get<EnemyAimSound>("LookLaser");
         Host.RunFor(1);
         Assert.False(aim.lookLaser.enabled);
-        Level.Player.transform.position = new Vector3(8, -6);
-        Host.Run(3);
+        Play.MoveTo(8, -6, 3);
         Assert.True(aim.lookLaser.enabled);
         Assert.Equal(new Vector3(10, -6), aim.lookLaser.GetPosition(0));
         Assert.Equal(new Vector3(8, -6), aim.lookLaser.GetPosition(1));

@@ -23,6 +23,15 @@ public static class Play
         Host.Run();
     }
 
+    /// <summary>
+    /// Puts the player at (x, y) and runs frames, so the triggers see it there.
+    /// </summary>
+    public static void MoveTo(float x, float y, int frames = 2)
+    {
+        global::Level.Player.transform.position = new Vector3(x, y);
+        Host.Run(frames);
+    }
+
     public static T Get<T>(string name)
     {
         return GameObject.Find(name).GetComponent<T>();

@@ -80,15 +80,12 @@ public class WaveTests
     {
         Play.Level();
         WaveSpawner spawner = Play.Get<WaveSpawner>("WaveSpawner");
-        Level.Player.transform.position = new Vector3(0, -19.5f);
-        Host.Run(2);
+        Play.MoveTo(0, -19.5f);
         Assert.Null(spawner.door.transform.Find("InteractIcon(Clone)"));
-        Level.Player.transform.position = Vector3.zero;
-        Host.Run(2);
+        Play.MoveTo(0, 0);
         spawner.gameObject.SendMessage("ActivateWaveDoor");
         Assert.True(Play.Get<Animator>("WaveDoor").GetBool("can_open"));
-        Level.Player.transform.position = new Vector3(0, -19.5f);
-        Host.Run(2);
+        Play.MoveTo(0, -19.5f);
         Assert.NotNull(spawner.door.transform.Find("InteractIcon(Clone)"));
         Host.PressKey(KeyCode.E);
         Host.Run();

@@ -6,12 +6,6 @@ using Xunit;
 
 public class WorldTests
 {
-    static void MoveTo(float x, float y, int frames = 2)
-    {
-        Level.Player.transform.position = new Vector3(x, y);
-        Host.Run(frames);
-    }
-
     static float Mixer(string name)
     {
         Level.Mixer.GetFloat(name, out float value);
@@ -23,11 +17,11 @@ public class WorldTests
     {
         Play.Level();
         Health player = Level.Player.GetComponent<Health>();
-        MoveTo(3, 6);
+        Play.MoveTo(3, 6);
         Assert.NotNull(GameObject.Find("HealingItem"));
-        MoveTo(0, 0);
+        Play.MoveTo(0, 0);
         player.TakeDamage(40);
-        MoveTo(3, 6);
+        Play.MoveTo(3, 6);
         Assert.Equal(85, player.currentHealth);
         Assert.True(Play.Sounding("Heal"));
         Assert.Null(GameObject.Find("HealingItem"));
@@ -38,11 +32,11 @@ public class WorldTests
     {
         Play.Level();
         Health player = Level.Player.GetComponent<Health>();
-        MoveTo(0, 6, 50);
+        Play.MoveTo(0, 6, 50);
         Assert.Equal(95, player.currentHealth, 1);
-        MoveTo(0, 0, 50);
+        Play.MoveTo(0, 0, 50);
         Assert.Equal(95, player.currentHealth, 1);
-        MoveTo(0, 3.8f, 1);
+        Play.MoveTo(0, 3.8f, 1);
         Host.SetAxis("Vertical", 1);
         Host.Run(2);
         Host.PressButton("Jump");
@@ -59,11 +53,11 @@ public class WorldTests
         Host.PressKey(KeyCode.E);
         Host.Run();
         Assert.Equal(0, Play.Get<Transform>("Popup").childCount);
-        MoveTo(-2, -3.5f);
+        Play.MoveTo(-2, -3.5f);
         Assert.NotNull(terminal.transform.Find("InteractIcon(Clone)"));
-        MoveTo(0, 0);
+        Play.MoveTo(0, 0);
         Assert.Null(terminal.transform.Find("InteractIcon(Clone)"));
-        MoveTo(-2, -3.5f);
+        Play.MoveTo(-2, -3.5f);
         Host.PressKey(KeyCode.E);
         Host.Run();
         Assert.Equal("KeypadNote(Clone)", Play.Get<Transform>("Popup").GetChild(0).name);
@@ -119,7 +113,7 @@ public class WorldTests
     {
         Play.Level();
         Popup popup = Play.Get<Popup>("Popup");
-        MoveTo(-2, 2.5f);
+        Play.MoveTo(-2, 2.5f);
         Host.PressKey(KeyCode.E);
         Host.Run();
         popup.loadPopup(Level.KeypadNote);
@@ -179,7 +173,7 @@ public class WorldTests
     public void ScenesOpenSaveReturnAndRespawnAtTheCheckpoint()
     {
         Play.Level();
-        MoveTo(0, -9);
+        Play.MoveTo(0, -9);
         Assert.Equal(0, SceneHandler.savedscene);
         Assert.True(Play.Get<Animator>("SceneHandler").GetBool("Start"));
         Play.Get<SceneHandler>("SceneHandler").OpenScene(1);
