@@ -107,13 +107,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName)
         {
-            foreach (Component component in components.ToArray())
-            {
-                if (component is MonoBehaviour behaviour)
-                {
-                    Host.Call(behaviour, methodName);
-                }
-            }
+            Host.Message(this, methodName, null);
         }
 
         public static GameObject Find(string name)
