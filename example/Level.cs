@@ -281,7 +281,7 @@ public static class Level
         Wave[] waves = new[] { "Wave 1", "Wave 2" }.Select(name => new Wave
         {
             waveName = name,
-            typeOfEnemies = new[] { basicRoid, SwarmRoid },
+            typeOfEnemies = new[] { basicRoid, SwarmRoid, SwarmRoid },
             enemies1 = 1,
             enemies2 = 1,
             enemies3 = 1,

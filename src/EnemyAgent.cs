@@ -67,6 +67,8 @@ public class EnemyAgent : MonoBehaviour
         // Re-issues the chase destination when the object is re-enabled mid-chase.
         if (state == State.chase)
         {
+            // The first enable comes before Start, which sets agent.
+            agent = GetComponent<NavMeshAgent>();
             agent.SetDestination(PlayerMovement.currentPosition);
         }
     }

@@ -72,13 +72,15 @@ public class Laser : MonoBehaviour
         Vector2 dir = mousePos - (Vector2)transform.position;
         lineRenderer.SetPosition(1, dir * 1000);
 
-        // Casts far along the aim so that walls hit along the way can shorten the beam end point.
+        // Casts far along the aim so that the nearest wall hit along the way shortens the beam end
+        // point.
         RaycastHit2D[] ray1 = Physics2D.RaycastAll(transform.position, dir.normalized, dir.magnitude * 1000);
         for (int i = 0; i < ray1.Length; i++)
         {
             if (ray1[i].transform.tag == "Walls")
             {
                 lineRenderer.SetPosition(1, ray1[i].point);
+                break;
             }
         }
 

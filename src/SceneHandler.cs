@@ -113,12 +113,14 @@ public class SceneHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// In white mode this triggers OffWhite on anim, not on whiteTransition.
+    /// In white mode this enables anim, which Start disabled, and triggers OffWhite on it, not on
+    /// whiteTransition.
     /// </summary>
     public void OpenSaved() {
         saved = true;
         if (white)
         {
+            anim.enabled = true;
             anim.SetTrigger("OffWhite");
         }
         else

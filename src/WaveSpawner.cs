@@ -172,7 +172,7 @@ public class WaveSpawner : MonoBehaviour {
         }
 
         if (canSpawn3 && nextSpawnTime < Time.time && !demo) {
-            var type = currentWave.typeOfEnemies [1];
+            var type = currentWave.typeOfEnemies [2];
             NavMeshHit onMesh;
             Vector3 pos = currentWave.spawnPoints [Random.Range (0, currentWave.spawnPoints.Length)].position;
             if (NavMesh.SamplePosition (pos, out onMesh, 100, NavMesh.AllAreas)) {

@@ -42,7 +42,8 @@ public class WeaponSwitching : MonoBehaviour
         {
             Debug.Log("rifle equiped");
             hasRifle = true;
-            Instantiate(rifle, transform);
+            // Created inactive, as the laser is, so only the selected weapon shows.
+            Instantiate(rifle, transform).SetActive(false);
         }
     }
 

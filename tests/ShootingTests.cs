@@ -82,6 +82,7 @@ public class ShootingTests
         Assert.True(Play.Sounding("LaserFire"));
         LineRenderer beam = Play.Get<LineRenderer>("Beam");
         Assert.True(beam.enabled);
+        Object.Instantiate(GameObject.Find("Wall"), new Vector3(-6, 0), Quaternion.identity);
         Fire(new Vector3(-8, 0), 0.1f);
         Assert.Equal(-3.5f, beam.GetPosition(1).x, 3);
         Host.Run();
@@ -102,6 +103,7 @@ public class ShootingTests
         weapons.PickupRifle();
         weapons.PickupLaser();
         Assert.Equal(3, weapons.transform.childCount);
+        Assert.Null(GameObject.Find("Rifle(Clone)"));
         SetWeaponUI ui = Play.Get<SetWeaponUI>("PlayerUI");
         string[] names = { "Rifle(Clone)", "Laser(Clone)", "Pistol", "Laser(Clone)" };
         float[] turns = { 1, 1, 1, -1 };

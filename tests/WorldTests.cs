@@ -191,6 +191,8 @@ public class WorldTests
         SceneManager.LoadScene(1);
         Host.Run();
         Assert.False(Play.Get<Animator>("SceneHandler").enabled);
+        Play.Get<SceneHandler>("SceneHandler").OpenSaved();
+        Assert.True(Play.Get<Animator>("SceneHandler").enabled);
         Play.Get<LevelLoader>("LevelExit").OpenScene();
         Assert.True(Play.Get<Animator>("WhiteTransition").GetBool("Start"));
         GameObject.Find("WhiteTransition").SendMessage("AWWOOOOOFEEFAAAAAA");
