@@ -22,7 +22,7 @@ public class EnemyAgent : MonoBehaviour
     public float speed = 0.5f;
     private float time;
     private float waitTime;
-    private float s;
+    private float stunTimer;
 
     public AudioSource bulletsound;
 
@@ -231,12 +231,12 @@ public class EnemyAgent : MonoBehaviour
         agent.speed = 0;
         // Whatever the state before the stun, the enemy returns to chase once stunDuration has
         // passed.
-        s += Time.deltaTime;
-        if(s >= stunDuration)
+        stunTimer += Time.deltaTime;
+        if(stunTimer >= stunDuration)
         {
             state = State.chase;
             stunEffect.SetActive(false);
-            s = 0;
+            stunTimer = 0;
         }
     }
     void Fire(float _attackSpeed)

@@ -14,7 +14,7 @@ public class EnemyBullet : MonoBehaviour
 
     public Vector3 direction;
 
-    Vector3 leo;
+    Vector3 aim;
 
     TrailRenderer trail;
 
@@ -28,13 +28,13 @@ public class EnemyBullet : MonoBehaviour
         float py = PlayerMovement.pos.y - transform.position.y;
         if (!boss)
         {
-            leo = new Vector3(px + Random.Range(-innacuracy, innacuracy), py + Random.Range(-innacuracy, innacuracy));
+            aim = new Vector3(px + Random.Range(-innacuracy, innacuracy), py + Random.Range(-innacuracy, innacuracy));
         }
         else
         {
             pool = GameObject.Find("BulletPool");
         }
-        direction = leo.normalized;
+        direction = aim.normalized;
 
         trail = GetComponentInChildren<TrailRenderer>();
     }

@@ -74,12 +74,12 @@ public class Laser : MonoBehaviour
 
         // Casts far along the aim so that the nearest wall hit along the way shortens the beam end
         // point.
-        RaycastHit2D[] ray1 = Physics2D.RaycastAll(transform.position, dir.normalized, dir.magnitude * 1000);
-        for (int i = 0; i < ray1.Length; i++)
+        RaycastHit2D[] wallRay = Physics2D.RaycastAll(transform.position, dir.normalized, dir.magnitude * 1000);
+        for (int i = 0; i < wallRay.Length; i++)
         {
-            if (ray1[i].transform.tag == "Walls")
+            if (wallRay[i].transform.tag == "Walls")
             {
-                lineRenderer.SetPosition(1, ray1[i].point);
+                lineRenderer.SetPosition(1, wallRay[i].point);
                 break;
             }
         }
@@ -88,15 +88,15 @@ public class Laser : MonoBehaviour
 
         // The damage ray only reaches as far as the drawn beam, so enemies beyond the end are not
         // hit.
-        RaycastHit2D[] ray2 = Physics2D.RaycastAll(transform.position, dir.normalized, (Vector3.Distance(lineRenderer.GetPosition(0), lineRenderer.GetPosition(1))));
+        RaycastHit2D[] damageRay = Physics2D.RaycastAll(transform.position, dir.normalized, (Vector3.Distance(lineRenderer.GetPosition(0), lineRenderer.GetPosition(1))));
 
 
-        for (int i = 0; i < ray2.Length; i++)
+        for (int i = 0; i < damageRay.Length; i++)
         {
-            if (ray2[i].transform.tag == "Enemy" && lineRenderer.enabled == true)
+            if (damageRay[i].transform.tag == "Enemy" && lineRenderer.enabled == true)
             { 
                 // 6 health per second while the beam stays on an enemy; 0.5 s deals 3.
-                ray2[i].transform.gameObject.GetComponent<Health>().TakeDamage(6 * Time.deltaTime);
+                damageRay[i].transform.gameObject.GetComponent<Health>().TakeDamage(6 * Time.deltaTime);
             }
         }
     }
