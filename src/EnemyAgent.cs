@@ -330,9 +330,8 @@ public class EnemyAgent : MonoBehaviour
         // then removes the enemy.
         if (dropsHeal)
         {
-            Vector3 pos = transform.position;
             GameObject h = Instantiate(heal, transform.parent);
-            h.transform.position = pos;
+            h.transform.position = transform.position;
         }
         GameObject bloodEffect = Instantiate(effect, transform.parent);
         bloodEffect.transform.position = transform.position;

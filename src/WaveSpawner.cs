@@ -123,7 +123,7 @@ public class WaveSpawner : MonoBehaviour {
             // Snaps to the nearest NavMesh point within 100 units. If none is found, no enemy
             // appears, yet the timer and count below still advance.
             if (NavMesh.SamplePosition (pos,out onMesh,100,NavMesh.AllAreas)) {
-                GameObject newEnemy = Instantiate (type, onMesh.position, Quaternion.identity) as GameObject;
+                GameObject newEnemy = Instantiate (type, onMesh.position, Quaternion.identity);
                 totalEnemies.Add (newEnemy);
                 // Relies on Instantiate adding "(Clone)" to the prefab name. Other prefabs are
                 // tracked but left in their default state.
@@ -151,7 +151,7 @@ public class WaveSpawner : MonoBehaviour {
             NavMeshHit onMesh;
             Vector3 pos = currentWave.spawnPoints[Random.Range(0, currentWave.spawnPoints.Length)].position;
             if (NavMesh.SamplePosition (pos, out onMesh, 100, NavMesh.AllAreas)) {
-                GameObject newEnemy = Instantiate (type, onMesh.position, Quaternion.identity) as GameObject;
+                GameObject newEnemy = Instantiate (type, onMesh.position, Quaternion.identity);
                 totalEnemies.Add (newEnemy);
                 if (newEnemy.gameObject.name == "BasicRoid(Clone)") {
                     newEnemy.GetComponent<EnemyAgent> ().active = true;
@@ -176,7 +176,7 @@ public class WaveSpawner : MonoBehaviour {
             NavMeshHit onMesh;
             Vector3 pos = currentWave.spawnPoints [Random.Range (0, currentWave.spawnPoints.Length)].position;
             if (NavMesh.SamplePosition (pos, out onMesh, 100, NavMesh.AllAreas)) {
-                GameObject newEnemy = Instantiate (type, onMesh.position, Quaternion.identity) as GameObject;
+                GameObject newEnemy = Instantiate (type, onMesh.position, Quaternion.identity);
                 totalEnemies.Add (newEnemy);
                 if (newEnemy.gameObject.name == "BasicRoid(Clone)") {
                     newEnemy.GetComponent<EnemyAgent> ().active = true;
