@@ -132,7 +132,7 @@ public class Shooting : MonoBehaviour
     void FirePistol()
     {
         // Needs the cooldown expired and at least one shot's worth of charge.
-        if (delay <= 0 && chargeFill >= 1f/15f)
+        if (delay <= 0 && chargeFill >= bulletCost)
         {
             am.Play(soundEffect);
             anim.SetTrigger("fire");
@@ -157,7 +157,7 @@ public class Shooting : MonoBehaviour
 
     void FireRifle()
     {
-        if (delay <= 0 && chargeFill >= 1f/15f)
+        if (delay <= 0 && chargeFill >= bulletCost)
         {
             am.Play(soundEffect);
             anim.SetTrigger("fire");
